@@ -170,7 +170,7 @@ namespace Priralor.Connection
             {
                 try
                 {
-                    if (GetDecimal(obj) == 0)
+                    if (GetDecimal(obj) != 0)
                     {
                         return true;
                     }

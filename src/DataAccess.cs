@@ -321,6 +321,7 @@ namespace Priralor.Connection
 		{
 			// Throws if BeginTransaction has not been called.
 			_dbTransaction.Rollback();
+			_dbTransaction = null;
 		}
 
 		/// <summary>
@@ -329,6 +330,7 @@ namespace Priralor.Connection
 		public void Commit()
 		{
 			_dbTransaction.Commit();
+			_dbTransaction = null;
 		}
 
 		/// <summary>

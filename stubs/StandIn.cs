@@ -1,0 +1,246 @@
+// Stand-in code shared by the four client stand-ins in this folder (Oracle, DB2 for i, OLE DB and
+// SQL Server), none of which can be had on these machines. It is not any vendor's client: each
+// stand-in connection opens a System.Data.SQLite connection on its own connection string, and each
+// stand-in command runs its SQL there, so every result is computed by SQLite.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SQLite;
+
+namespace Stubs
+{
+	/// <summary>
+	/// A connection that opens a SQLite connection on the same connection string.
+	/// </summary>
+	public abstract class StandInConnection : DbConnection
+	{
+		/// <summary>
+		/// The SQLite connection every command of this connection runs on
+		/// </summary>
+		internal readonly SQLiteConnection _sqliteConnection = new SQLiteConnection();
+
+		public override string ConnectionString
+		{
+			get { return _sqliteConnection.ConnectionString; }
+			set { _sqliteConnection.ConnectionString = value; }
+		}
+
+		public override string Database => _sqliteConnection.Database;
+
+		public override string DataSource => _sqliteConnection.DataSource;
+
+		public override string ServerVersion => _sqliteConnection.ServerVersion;
+
+		public override ConnectionState State => _sqliteConnection.State;
+
+		public override void ChangeDatabase(string argDatabaseName) => _sqliteConnection.ChangeDatabase(argDatabaseName);
+
+		public override void Open() => _sqliteConnection.Open();
+
+		public override void Close() => _sqliteConnection.Close();
+
+		protected override DbTransaction BeginDbTransaction(IsolationLevel argIsolationLevel) => _sqliteConnection.BeginTransaction();
+	}
+
+	/// <summary>
+	/// A command that runs its text on the SQLite connection of its stand-in connection.
+	/// </summary>
+	public abstract class StandInCommand : DbCommand
+	{
+		private readonly StandInParameterCollection _parameters = new StandInParameterCollection();
+
+		public override string CommandText { get; set; } = string.Empty;
+
+		public override int CommandTimeout { get; set; } = 30;
+
+		public override CommandType CommandType { get; set; } = CommandType.Text;
+
+		public override bool DesignTimeVisible { get; set; }
+
+		public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.Both;
+
+		protected override DbConnection DbConnection { get; set; }
+
+		protected override DbParameterCollection DbParameterCollection => _parameters;
+
+		protected override DbTransaction DbTransaction { get; set; }
+
+		public override void Cancel()
+		{
+		}
+
+		/// <summary>
+		/// SQLite prepares each statement when it runs it.
+		/// </summary>
+		public override void Prepare()
+		{
+		}
+
+		/// <summary>
+		/// The name SQLite binds a parameter by: ":0" or a name given without its colon is bound as
+		/// ":name"; a stand-in whose client binds otherwise overrides this.
+		/// </summary>
+		protected virtual string GetBindName(string argParameterName)
+		{
+			return argParameterName.StartsWith(":") ? argParameterName : ":" + argParameterName;
+		}
+
+		/// <summary>
+		/// Builds the SQLite command for this command's text, transaction and parameters.
+		/// </summary>
+		private SQLiteCommand CreateSQLiteCommand()
+		{
+			SQLiteCommand command = ((StandInConnection)Connection)._sqliteConnection.CreateCommand();
+			command.CommandText = CommandText;
+			command.CommandTimeout = CommandTimeout;
+			command.Transaction = (SQLiteTransaction)Transaction;
+			foreach (DbParameter parameter in _parameters)
+			{
+				command.Parameters.Add(new SQLiteParameter(GetBindName(parameter.ParameterName), parameter.Value ?? DBNull.Value));
+			}
+			return command;
+		}
+
+		public override int ExecuteNonQuery()
+		{
+			using (SQLiteCommand command = CreateSQLiteCommand())
+			{
+				return command.ExecuteNonQuery();
+			}
+		}
+
+		public override object ExecuteScalar()
+		{
+			using (SQLiteCommand command = CreateSQLiteCommand())
+			{
+				return command.ExecuteScalar();
+			}
+		}
+
+		protected override DbDataReader ExecuteDbDataReader(CommandBehavior argBehavior)
+		{
+			return CreateSQLiteCommand().ExecuteReader(argBehavior);
+		}
+	}
+
+	/// <summary>
+	/// A parameter of a stand-in command; the subclasses add the client's own type property.
+	/// </summary>
+	public abstract class StandInParameter : DbParameter
+	{
+		protected StandInParameter()
+		{
+		}
+
+		protected StandInParameter(string argParameterName, int argSize, ParameterDirection argDirection, bool argIsNullable,
+			string argSourceColumn, DataRowVersion argSourceVersion, object argValue)
+		{
+			ParameterName = argParameterName;
+			Size = argSize;
+			Direction = argDirection;
+			IsNullable = argIsNullable;
+			SourceColumn = argSourceColumn;
+			SourceVersion = argSourceVersion;
+			Value = argValue;
+		}
+
+		public override DbType DbType { get; set; } = DbType.Object;
+
+		public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
+
+		public override bool IsNullable { get; set; }
+
+		public override string ParameterName { get; set; } = string.Empty;
+
+		public override int Size { get; set; }
+
+		public override string SourceColumn { get; set; } = string.Empty;
+
+		public override bool SourceColumnNullMapping { get; set; }
+
+		public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
+
+		public override object Value { get; set; }
+
+		public override void ResetDbType()
+		{
+			DbType = DbType.Object;
+		}
+	}
+
+	/// <summary>
+	/// The parameters of a stand-in command, found by position or by name as added.
+	/// </summary>
+	public sealed class StandInParameterCollection : DbParameterCollection
+	{
+		private readonly List<DbParameter> _items = new List<DbParameter>();
+
+		public override int Count => _items.Count;
+
+		public override object SyncRoot => _items;
+
+		public override int Add(object argValue)
+		{
+			_items.Add((DbParameter)argValue);
+			return _items.Count - 1;
+		}
+
+		public override void AddRange(Array argValues)
+		{
+			foreach (object value in argValues)
+			{
+				Add(value);
+			}
+		}
+
+		public override void Clear() => _items.Clear();
+
+		public override bool Contains(object argValue) => _items.Contains((DbParameter)argValue);
+
+		public override bool Contains(string argParameterName) => IndexOf(argParameterName) >= 0;
+
+		public override void CopyTo(Array argArray, int argIndex) => ((ICollection)_items).CopyTo(argArray, argIndex);
+
+		public override IEnumerator GetEnumerator() => _items.GetEnumerator();
+
+		public override int IndexOf(object argValue) => _items.IndexOf((DbParameter)argValue);
+
+		public override int IndexOf(string argParameterName) => _items.FindIndex(parameter => parameter.ParameterName == argParameterName);
+
+		public override void Insert(int argIndex, object argValue) => _items.Insert(argIndex, (DbParameter)argValue);
+
+		public override void Remove(object argValue) => _items.Remove((DbParameter)argValue);
+
+		public override void RemoveAt(int argIndex) => _items.RemoveAt(argIndex);
+
+		public override void RemoveAt(string argParameterName) => RemoveAt(IndexOf(argParameterName));
+
+		protected override DbParameter GetParameter(int argIndex) => _items[argIndex];
+
+		protected override DbParameter GetParameter(string argParameterName) => _items[IndexOf(argParameterName)];
+
+		protected override void SetParameter(int argIndex, DbParameter argValue) => _items[argIndex] = argValue;
+
+		protected override void SetParameter(string argParameterName, DbParameter argValue) => _items[IndexOf(argParameterName)] = argValue;
+	}
+
+	/// <summary>
+	/// A data adapter whose select and insert commands are the client's own command type.
+	/// </summary>
+	public abstract class StandInDataAdapter<TCommand> : DbDataAdapter where TCommand : DbCommand
+	{
+		public new TCommand SelectCommand
+		{
+			get { return (TCommand)base.SelectCommand; }
+			set { base.SelectCommand = value; }
+		}
+
+		public new TCommand InsertCommand
+		{
+			get { return (TCommand)base.InsertCommand; }
+			set { base.InsertCommand = value; }
+		}
+	}
+}
