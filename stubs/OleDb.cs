@@ -2,6 +2,7 @@
 // The connection opens a SQLite database on the same connection string (for example
 // "Data Source=app.db") and the commands run their SQL there, through StandIn.cs.
 // Parameters bind to the "?" markers by position, as the OLE DB client binds them.
+// A stored procedure is a row of the table PROCEDURES (NAME, BODY) in the same database (StandIn.cs).
 using System.Data.Common;
 using Stubs;
 

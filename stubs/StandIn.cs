@@ -2,6 +2,9 @@
 // SQL Server), none of which can be had on these machines. It is not any vendor's client: each
 // stand-in connection opens a System.Data.SQLite connection on its own connection string, and each
 // stand-in command runs its SQL there, so every result is computed by SQLite.
+// SQLite has no stored procedures, so a stand-in keeps each one as a row of the table
+// PROCEDURES (NAME, BODY) in the same database, made by the caller with ordinary SQL: BODY is one SQL
+// statement that names its parameters as ":NAME".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,23 +91,77 @@ namespace Stubs
 		}
 
 		/// <summary>
-		/// Builds the SQLite command for this command's text, transaction and parameters.
+		/// Builds the SQLite command for this command's text, transaction and parameters; for a
+		/// stored procedure, its BODY with the Input and InputOutput parameters bound by name.
 		/// </summary>
 		private SQLiteCommand CreateSQLiteCommand()
 		{
 			SQLiteCommand command = ((StandInConnection)Connection)._sqliteConnection.CreateCommand();
-			command.CommandText = CommandText;
 			command.CommandTimeout = CommandTimeout;
 			command.Transaction = (SQLiteTransaction)Transaction;
+			bool isProcedure = CommandType == CommandType.StoredProcedure;
+			command.CommandText = isProcedure ? GetProcedureBody(command) : CommandText;
 			foreach (DbParameter parameter in _parameters)
 			{
-				command.Parameters.Add(new SQLiteParameter(GetBindName(parameter.ParameterName), parameter.Value ?? DBNull.Value));
+				if (!isProcedure)
+				{
+					command.Parameters.Add(new SQLiteParameter(GetBindName(parameter.ParameterName), parameter.Value ?? DBNull.Value));
+				}
+				else if (parameter.Direction == ParameterDirection.Input || parameter.Direction == ParameterDirection.InputOutput)
+				{
+					command.Parameters.Add(new SQLiteParameter(":" + parameter.ParameterName.TrimStart('@'), parameter.Value ?? DBNull.Value));
+				}
 			}
 			return command;
 		}
 
+		/// <summary>
+		/// Looks up the BODY of the stored procedure named by CommandText.
+		/// </summary>
+		private string GetProcedureBody(SQLiteCommand argCommand)
+		{
+			argCommand.CommandText = "SELECT BODY FROM PROCEDURES WHERE NAME = :NAME";
+			argCommand.Parameters.Add(new SQLiteParameter(":NAME", CommandText));
+			object body = argCommand.ExecuteScalar();
+			argCommand.Parameters.Clear();
+			if (body == null)
+			{
+				throw new DataException("Stored procedure " + CommandText + " is not found in PROCEDURES.");
+			}
+			return (string)body;
+		}
+
+		/// <summary>
+		/// Runs a stored procedure into argTable and copies the first row's columns into the
+		/// Output, InputOutput and ReturnValue parameters of the same name.
+		/// </summary>
+		/// <returns>The rows the BODY changed</returns>
+		private int ExecuteProcedure(DataTable argTable)
+		{
+			int rows;
+			using (SQLiteCommand command = CreateSQLiteCommand())
+			using (SQLiteDataReader reader = command.ExecuteReader())
+			{
+				argTable.Load(reader);
+				rows = reader.RecordsAffected;
+			}
+			foreach (DbParameter parameter in _parameters)
+			{
+				string column = parameter.ParameterName.TrimStart('@');
+				if (parameter.Direction != ParameterDirection.Input && argTable.Rows.Count > 0 && argTable.Columns.Contains(column))
+				{
+					parameter.Value = argTable.Rows[0][column];
+				}
+			}
+			return rows;
+		}
+
 		public override int ExecuteNonQuery()
 		{
+			if (CommandType == CommandType.StoredProcedure)
+			{
+				return ExecuteProcedure(new DataTable());
+			}
 			using (SQLiteCommand command = CreateSQLiteCommand())
 			{
 				return command.ExecuteNonQuery();
@@ -121,6 +178,12 @@ namespace Stubs
 
 		protected override DbDataReader ExecuteDbDataReader(CommandBehavior argBehavior)
 		{
+			if (CommandType == CommandType.StoredProcedure)
+			{
+				DataTable table = new DataTable();
+				ExecuteProcedure(table);
+				return table.CreateDataReader();
+			}
 			return CreateSQLiteCommand().ExecuteReader(argBehavior);
 		}
 	}
