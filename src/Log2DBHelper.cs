@@ -223,6 +223,7 @@ namespace Priralor.Connection
 					idbCommand.CommandText = CREATE_LOG_TABLE;
 					idbCommand.ExecuteNonQuery();
 				}
+				DeletePastDueLogs(argDataAccess);
 			}
 			catch
 			{

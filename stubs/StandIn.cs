@@ -91,6 +91,15 @@ namespace Stubs
 		}
 
 		/// <summary>
+		/// The SQL that SQLite runs for this command's text; a stand-in whose client speaks another
+		/// dialect overrides this.
+		/// </summary>
+		protected virtual string GetSQLiteText(string argCommandText)
+		{
+			return argCommandText;
+		}
+
+		/// <summary>
 		/// Builds the SQLite command for this command's text, transaction and parameters; for a
 		/// stored procedure, its BODY with the Input and InputOutput parameters bound by name.
 		/// </summary>
@@ -100,7 +109,7 @@ namespace Stubs
 			command.CommandTimeout = CommandTimeout;
 			command.Transaction = (SQLiteTransaction)Transaction;
 			bool isProcedure = CommandType == CommandType.StoredProcedure;
-			command.CommandText = isProcedure ? GetProcedureBody(command) : CommandText;
+			command.CommandText = isProcedure ? GetProcedureBody(command) : GetSQLiteText(CommandText);
 			foreach (DbParameter parameter in _parameters)
 			{
 				if (!isProcedure)

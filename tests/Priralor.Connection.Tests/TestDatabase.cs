@@ -15,9 +15,9 @@ namespace Priralor.Connection.Tests
 	{
 		public const string SQLITE = "Priralor.Connection.SQLiteDbProvider";
 
-		public static DataAccess Open(string argProvider = SQLITE, string argInstanceStatus = "new", string argLogType = "normal")
+		public static DataAccess Open(string argProvider = SQLITE, string argInstanceStatus = "new", string argLogType = "normal", string argCategory = null)
 		{
-			string category = Guid.NewGuid().ToString();
+			string category = argCategory ?? Guid.NewGuid().ToString();
 			DataAccess.SetProperty(DataAccess.PROVIDER, argProvider, category);
 			DataAccess.SetProperty(DataAccess.CONNECTION_STRING, "Data Source=" + Path.Combine(Path.GetTempPath(), category + ".db"), category);
 			DataAccess.SetProperty(DataAccess.INSTANCE_STATUS, argInstanceStatus, category);
