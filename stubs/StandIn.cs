@@ -40,7 +40,19 @@ namespace Stubs
 
 		public override void ChangeDatabase(string argDatabaseName) => _sqliteConnection.ChangeDatabase(argDatabaseName);
 
-		public override void Open() => _sqliteConnection.Open();
+		/// <summary>
+		/// Opens the SQLite connection in write-ahead-log mode, so that, as on a database server,
+		/// another connection (the database log's) can write while this one has a reader open.
+		/// </summary>
+		public override void Open()
+		{
+			_sqliteConnection.Open();
+			using (SQLiteCommand command = _sqliteConnection.CreateCommand())
+			{
+				command.CommandText = "PRAGMA journal_mode = WAL";
+				command.ExecuteNonQuery();
+			}
+		}
 
 		public override void Close() => _sqliteConnection.Close();
 

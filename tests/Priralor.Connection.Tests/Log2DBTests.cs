@@ -33,10 +33,11 @@ namespace Priralor.Connection.Tests
 				insert.SetString("NAME", "a");
 				insert.ExecuteNoQuery();
 				Assert.ThrowsAny<Exception>(() => dataAccess.CreateQuery("SELECT * FROM NOWHERE").ExecuteScalar());
+				dataAccess.CreateQuery("SELECT ID FROM T").ExecuteReader().Close();
 
 				DataTable log = new DataTable();
 				dataAccess.CreateQuery("SELECT * FROM T_SQL_LOG ORDER BY rowid").Fill(log);
-				Assert.Equal(4, log.Rows.Count);
+				Assert.Equal(5, log.Rows.Count);
 				DataRow row = log.Rows[2];
 				Assert.Equal("INSERT INTO T VALUES (:ID, :NAME)", row["SQL"]);
 				Assert.Contains("[ID]=1", (string)row["PARAM"]);
@@ -44,6 +45,7 @@ namespace Priralor.Connection.Tests
 				Assert.Equal(new object[] { "PG01", "tester", "0", string.Empty }, new[] { row["PGID"], row["EXECUTE_USER"], row["EXCEPTION_FLAG"], row["EXCEPTION_TEXT"] });
 				Assert.Equal("1", log.Rows[3]["EXCEPTION_FLAG"]);
 				Assert.Contains("no such table: NOWHERE", (string)log.Rows[3]["EXCEPTION_TEXT"]);
+				Assert.Equal("SELECT ID FROM T", log.Rows[4]["SQL"]);
 			}
 			finally
 			{
