@@ -171,10 +171,12 @@ namespace Priralor.Connection
             while (index >= 0)
             {
                 // Each occurrence becomes the quoted value, for example "@id" with value 5 becomes
-                // '5'. Names that are prefixes of other names, such as "@id" inside "@id2", are
-                // also replaced.
-                result = result.Substring(0, index) + "'" + argParamValue.ToString() + "'" + result.Substring(index + paramName.Length);
-                index = result.IndexOf(paramName);
+                // '5', and a null value ''. Names that are prefixes of other names, such as "@id"
+                // inside "@id2", are also replaced. The search goes on after the inserted value, so
+                // a value that holds the name itself is left as it is.
+                string value = "'" + Convert.ToString(argParamValue) + "'";
+                result = result.Substring(0, index) + value + result.Substring(index + paramName.Length);
+                index = result.IndexOf(paramName, index + value.Length);
             }
             return result;
         }//end ReplaceParameter()

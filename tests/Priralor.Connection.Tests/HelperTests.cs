@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -31,6 +32,13 @@ namespace Priralor.Connection.Tests
 			query.SetString("NAME", "x");
 			query.ExecuteScalar();
 			Assert.Equal("\r\nSELECT '5', 'x'\r\n", appender.PopAllEvents().Last().RenderedMessage);
+
+			// A null value is written as '', and a value that holds its own marked name only once.
+			query = dataAccess.CreatePreparedQuery("SELECT :NAME, :B");
+			query.SetString("NAME", "x :NAME");
+			query.SetImage("B", null);
+			Assert.True(Task.Run(() => query.ExecuteScalar()).Wait(10000));
+			Assert.Equal("\r\nSELECT 'x :NAME', ''\r\n", appender.PopAllEvents().Last().RenderedMessage);
 
 			Assert.ThrowsAny<Exception>(() => dataAccess.CreateQuery("SELECT * FROM NOWHERE").ExecuteScalar());
 			LoggingEvent error = appender.PopAllEvents().Last();
