@@ -99,6 +99,9 @@ namespace Priralor.Connection
 		{
 			// The caller's table is copied, so its row states and column names stay untouched.
 			DataTable dataTable = dt.Copy();
+			// Accepting the changes drops the deleted rows and keeps the current values of the
+			// modified ones, as SetAdded takes only unchanged rows.
+			dataTable.AcceptChanges();
 			foreach (DataRow dataRow in dataTable.Rows)
 			{
 				// Every row is forced to Added, so the adapter sends an INSERT for each row
@@ -117,13 +120,12 @@ namespace Priralor.Connection
 					ParameterObject param = (ParameterObject)this._sqlParameters[dataColumn.ColumnName];
 					if (param != null)
 					{
-						// Renames the column to its placeholder index so the adapter can match it
-						// by SourceColumn; for a name used more than once, the column ends up with
-						// the last index. Example: ":A" at indexes 0 and 2 gives the column name
-						// "2".
+						// Points the parameter at every placeholder index of the name to this
+						// column, so the adapter fills each of them from it by SourceColumn.
+						// Example: ":A" at indexes 0 and 2 both read the column "A".
 						foreach (int num in param.ParameterList)
 						{
-							dataColumn.ColumnName = num.ToString();
+							((IDataParameter)this._command.Parameters[num]).SourceColumn = dataColumn.ColumnName;
 						}
 					}
 				}
