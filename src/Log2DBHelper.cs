@@ -108,9 +108,10 @@ namespace Priralor.Connection
         private const string SQL_SERVER_PROVIDER = "Priralor.Connection.SqlServerDbProvider";
 
 		/// <summary>
-		/// Shared by every caller in the process; SetStartTime overwrites it and InsertLog measures
-		/// from it, so overlapping statements report each other's start times.
+		/// One for each thread; SetStartTime sets it and InsertLog measures from it, so statements
+		/// that overlap on other threads keep their own start times.
 		/// </summary>
+		[ThreadStatic]
 		private static DateTime _startTime = DateTime.Now;
 		private static string _strPGID = string.Empty;
 		private static string _strExecuteUser = string.Empty;
