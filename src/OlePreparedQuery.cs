@@ -48,13 +48,13 @@ namespace Priralor.Connection
         /// <param name="argValue"></param>
         public override void SetLong(string argKey, long argValue)
         {
-            // Long values are carried as Double, so magnitudes above 2^53 may round.
-            SetParameter(argKey, OleDbType.Double, argValue);
+            // Long values are carried as BigInt, so they keep all 64 bits.
+            SetParameter(argKey, OleDbType.BigInt, argValue);
         }
 
         public override void SetLong(string argParamName)
         {
-            SetParameter(argParamName, OleDbType.Double);
+            SetParameter(argParamName, OleDbType.BigInt);
         }
         /// <summary>
         /// 浮動小数点型のパラメータ設定
@@ -183,7 +183,7 @@ namespace Priralor.Connection
                     SetParameter(argParamName, OleDbType.DBDate, Convert.DBNull);
                     break;
                 case CommDbType._Image:
-                    SetParameter(argParamName, SqlDbType.DateTime, Convert.DBNull);
+                    SetParameter(argParamName, OleDbType.Binary, Convert.DBNull);
                     break;
             }
         }

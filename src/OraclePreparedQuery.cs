@@ -52,13 +52,13 @@ namespace Priralor.Connection
 		/// <param name="argParamValue"></param>
 		public override void SetLong(string argParamName, long argParamValue)
 		{
-			// Longs are bound as Double; values above 2^53 can lose precision.
-			SetParameter(argParamName, OracleType.Double, argParamValue);
+			// Longs are bound as Number, so a value keeps all 64 bits.
+			SetParameter(argParamName, OracleType.Number, argParamValue);
 		}
 
 		public override void SetLong(string argParamName)
 		{
-			SetParameter(argParamName, OracleType.Double);
+			SetParameter(argParamName, OracleType.Number);
 		}
 		/// <summary>
 		/// 浮点数型参数设定
@@ -182,7 +182,7 @@ namespace Priralor.Connection
 					SetParameter(argParamName, OracleType.DateTime, Convert.DBNull);
 					break;
 				case CommDbType._Image:
-					SetParameter(argParamName, SqlDbType.DateTime, Convert.DBNull);
+					SetParameter(argParamName, OracleType.LongRaw, Convert.DBNull);
 					break;
 			}
 		}
