@@ -28,7 +28,7 @@ namespace Priralor.Connection
 
 		public override void SetLong(string argParamName, long argParamValue)
 		{
-			// Long maps to iDB2BigInt here, unlike the SQLite and Oracle classes which use Double.
+			// Long maps to iDB2BigInt here, so a value keeps all 64 bits.
 			SetParameter(argParamName, IBM.Data.DB2.iSeries.iDB2DbType.iDB2BigInt, argParamValue);
 		}
 

@@ -103,8 +103,8 @@ namespace Priralor.Connection
 		/// <param name="argDirection">parameter direction</param>
 		public override void SetDouble(string argParamName, double argParamValue, int argSize, ParameterDirection argDirection)
 		{
-			// double is sent as iDB2Real, the same type the null overload below uses.
-			this.SetParameter(argParamName, argParamValue, IBM.Data.DB2.iSeries.iDB2DbType.iDB2Real, argSize, argDirection);
+			// double is sent as iDB2Double, the same type the null overload below uses.
+			this.SetParameter(argParamName, argParamValue, IBM.Data.DB2.iSeries.iDB2DbType.iDB2Double, argSize, argDirection);
 		}
 
 		/// <summary>
@@ -115,7 +115,7 @@ namespace Priralor.Connection
 		/// <param name="argDirection">parameter direction</param>
 		public override void SetDouble(string argParamName, int argSize, ParameterDirection argDirection)
 		{
-			this.SetParameter(argParamName, IBM.Data.DB2.iSeries.iDB2DbType.iDB2Real, argSize, argDirection);
+			this.SetParameter(argParamName, IBM.Data.DB2.iSeries.iDB2DbType.iDB2Double, argSize, argDirection);
 		}
 
 		/// <summary>

@@ -52,12 +52,12 @@ namespace Priralor.Connection
 
 		public override void SetLong(string argParamName, long argParamValue, int argSize, ParameterDirection argDirection)
 		{
-			SetParameter(argParamName, argParamValue, OleDbType.Double, argSize, argDirection);
+			SetParameter(argParamName, argParamValue, OleDbType.BigInt, argSize, argDirection);
 		}
 
 		public override void SetLong(string argParamName, int argSize, ParameterDirection argDirection)
 		{
-			SetParameter(argParamName, OleDbType.Double, argSize, argDirection);
+			SetParameter(argParamName, OleDbType.BigInt, argSize, argDirection);
 		}					
 
 		public override void SetDouble(string argParamName, double argParamValue, int argSize, ParameterDirection argDirection)

@@ -70,8 +70,8 @@ namespace Priralor.Connection{
 		/// <param name="argSize">参数大小。</param>
 		/// <param name="argDirection">参数方向。</param>
 		public override void SetLong(string argParamName, Int64 argParamValue, Int32 argSize, ParameterDirection argDirection){
-			// Long values are declared as OracleType.Double.
-			SetParameter(argParamName, argParamValue, System.Data.OracleClient.OracleType.Double, argSize, argDirection);
+			// Long values are declared as OracleType.Number, so they keep all 64 bits.
+			SetParameter(argParamName, argParamValue, System.Data.OracleClient.OracleType.Number, argSize, argDirection);
 		}
 		/// <summary>
 		/// 设置Long类型的参数。
@@ -80,7 +80,7 @@ namespace Priralor.Connection{
 		/// <param name="argSize">参数大小。</param>
 		/// <param name="argDirection">参数方向。</param>
 		public override void SetLong(string argParamName, Int32 argSize, ParameterDirection argDirection){
-			SetParameter(argParamName, System.Data.OracleClient.OracleType.Double, argSize, argDirection);
+			SetParameter(argParamName, System.Data.OracleClient.OracleType.Number, argSize, argDirection);
 		}
 		/// <summary>
 		/// 设置Double类型的参数。

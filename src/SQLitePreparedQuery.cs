@@ -29,13 +29,13 @@ namespace Priralor.Connection
 
         public override void SetLong(string argKey, long argValue)
         {
-            // Longs are bound as DbType.Double, matching the SQLite stored procedure collection.
-            SetParameter(argKey, DbType.Double, argValue);
+            // Longs are bound as DbType.Int64, matching the SQLite stored procedure collection.
+            SetParameter(argKey, DbType.Int64, argValue);
         }
 
         public override void SetLong(string argParamName)
         {
-            SetParameter(argParamName, DbType.Double);
+            SetParameter(argParamName, DbType.Int64);
         }
 
         public override void SetDouble(string argKey, double argValue)

@@ -70,9 +70,8 @@ namespace Priralor.Connection{
 		/// <param name="argSize">参数大小。</param>
 		/// <param name="argDirection">参数方向。</param>
 		public override void SetLong(string argParamName, Int64 argParamValue, Int32 argSize, ParameterDirection argDirection){
-			// Long values are declared as DbType.Double here, so the provider sees a double rather
-			// than a 64-bit integer type.
-			SetParameter(argParamName, argParamValue, DbType.Double, argSize, argDirection);
+			// Long values are declared as DbType.Int64, so the provider keeps all 64 bits.
+			SetParameter(argParamName, argParamValue, DbType.Int64, argSize, argDirection);
 		}
 		/// <summary>
 		/// 设置Long类型的参数。
@@ -81,8 +80,8 @@ namespace Priralor.Connection{
 		/// <param name="argSize">参数大小。</param>
 		/// <param name="argDirection">参数方向。</param>
 		public override void SetLong(string argParamName, Int32 argSize, ParameterDirection argDirection){
-			// Same Double mapping as the valued overload, so both Long forms agree on type.
-			SetParameter(argParamName, DbType.Double, argSize, argDirection);
+			// Same Int64 mapping as the valued overload, so both Long forms agree on type.
+			SetParameter(argParamName, DbType.Int64, argSize, argDirection);
 		}
 		/// <summary>
 		/// 设置Double类型的参数。

@@ -71,7 +71,7 @@ namespace Priralor.Connection
 		/// </summary>
 		public override void SetLong(string argParamName, long argParamValue, int argSize, ParameterDirection argDirection)
 		{
-			SetParameter(argParamName, argParamValue, SqlDbType.Float, argSize, argDirection);
+			SetParameter(argParamName, argParamValue, SqlDbType.BigInt, argSize, argDirection);
 		}//end SetLong()
 
 		/// <summary>
@@ -79,7 +79,7 @@ namespace Priralor.Connection
 		/// </summary>
 		public override void SetLong(string argParamName, int argSize, ParameterDirection argDirection)
 		{
-			SetParameter(argParamName, SqlDbType.Float, argSize, argDirection);
+			SetParameter(argParamName, SqlDbType.BigInt, argSize, argDirection);
 		}//end SetLong()
 
 		/// <summary>

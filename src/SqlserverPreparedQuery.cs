@@ -46,9 +46,8 @@ namespace Priralor.Connection
 		/// <param name="argParamValue">パラメータの値（nullを設定したい時は引数なしのこのメソッドを呼ぶ）</param>
 		public override void SetLong(string argParamName, long argParamValue)
 		{
-			// long is sent as SqlDbType.Float, and a double cannot hold every long exactly, so
-			// values past 2^53 can lose precision.
-			this.SetParameter(argParamName, SqlDbType.Float, argParamValue);
+			// long is sent as SqlDbType.BigInt, so a value keeps all 64 bits.
+			this.SetParameter(argParamName, SqlDbType.BigInt, argParamValue);
 		}
 
 		/// <summary>
@@ -57,7 +56,7 @@ namespace Priralor.Connection
 		/// <param name="argParamName">パラメータ名</param>
 		public override void SetLong(string argParamName)
 		{
-			this.SetParameter(argParamName, SqlDbType.Float);
+			this.SetParameter(argParamName, SqlDbType.BigInt);
 		}
 
 		/// <summary>

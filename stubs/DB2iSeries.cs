@@ -17,7 +17,6 @@ namespace IBM.Data.DB2.iSeries
 		iDB2Decimal,
 		iDB2Double,
 		iDB2Integer,
-		iDB2Real,
 		iDB2TimeStamp,
 		iDB2VarChar,
 	}

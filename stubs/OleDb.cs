@@ -10,6 +10,7 @@ namespace System.Data.OleDb
 {
 	public enum OleDbType
 	{
+		BigInt,
 		Binary,
 		DBDate,
 		Decimal,

@@ -41,7 +41,7 @@ namespace Priralor.Connection.Tests
 			string insert = "INSERT INTO T VALUES (:I, :L, :D, :M, :S, :T, :B)";
 			PreparedQuery query = dataAccess.CreatePreparedQuery(insert);
 			query.SetInt("I", 7);
-			query.SetLong("L", 8000000000L);
+			query.SetLong("L", 9007199254740993L);
 			query.SetDouble("D", 1.5);
 			query.SetDecimal("M", 2.25m);
 			query.SetString("S", "text");
@@ -50,7 +50,7 @@ namespace Priralor.Connection.Tests
 			Assert.Equal(1, query.ExecuteNoQuery());
 
 			DataRow row = dataAccess.CreateQuery("SELECT * FROM T").GetFirstRow();
-			Assert.Equal(new object[] { 7L, 8000000000L, 1.5, 2.25m, "text", new DateTime(2026, 1, 2, 3, 4, 5), new byte[] { 1, 2 } }, row.ItemArray);
+			Assert.Equal(new object[] { 7L, 9007199254740993L, 1.5, 2.25m, "text", new DateTime(2026, 1, 2, 3, 4, 5), new byte[] { 1, 2 } }, row.ItemArray);
 
 			// An empty string and DateTime.MinValue go as NULL, as SetDBNull does.
 			query = dataAccess.CreatePreparedQuery(insert);
@@ -81,8 +81,8 @@ namespace Priralor.Connection.Tests
 		public void InsertAddsEveryRowOfADataTable()
 		{
 			DataAccess dataAccess = TestDatabase.Open();
-			dataAccess.CreateQuery("CREATE TABLE T (ID INTEGER, NAME TEXT)").ExecuteNoQuery();
-			PreparedQuery query = dataAccess.CreatePreparedQuery("INSERT INTO T VALUES (:ID, :NAME)");
+			dataAccess.CreateQuery("CREATE TABLE T (ID INTEGER, NAME TEXT, CODE INTEGER)").ExecuteNoQuery();
+			PreparedQuery query = dataAccess.CreatePreparedQuery("INSERT INTO T VALUES (:ID, :NAME, :ID * 10)");
 			query.SetInt("ID");
 			query.SetString("NAME");
 			DataTable table = new DataTable();
@@ -90,11 +90,14 @@ namespace Priralor.Connection.Tests
 			table.Columns.Add("NAME", typeof(string));
 			table.Rows.Add(1, "a");
 			table.Rows.Add(2, "b");
+			table.Rows.Add(3, "c");
 			table.AcceptChanges();
+			table.Rows[1]["NAME"] = "B";
+			table.Rows[2].Delete();
 
 			Assert.Equal(2, query.Insert(table));
 			Assert.Equal("ID", table.Columns[0].ColumnName);
-			Assert.Equal("1a2b", dataAccess.CreateQuery("SELECT GROUP_CONCAT(ID || NAME, '') FROM (SELECT * FROM T ORDER BY ID)").ExecuteScalar());
+			Assert.Equal("1a10 2B20", dataAccess.CreateQuery("SELECT GROUP_CONCAT(ID || NAME || CODE, ' ') FROM (SELECT * FROM T ORDER BY ID)").ExecuteScalar());
 			dataAccess.Close();
 		}
 
